@@ -1,0 +1,123 @@
+using System;
+using System.Data;
+using System.Data.SQLite;
+
+/// <summary>
+/// Wraps a single SQLite connection and at most one current transaction; every member except the
+/// two open methods assumes OpenConnection has succeeded first.
+/// </summary>
+public sealed class SqliteDatabase
+{
+    private SQLiteConnection connection = null;
+
+    private SQLiteTransaction transaction = null;
+
+    public bool CreateDatabase(string path)
+    {
+        try
+        {
+            // CreateFile makes an empty file, replacing any existing file at path, before the
+            // password is set.
+            SQLiteConnection.CreateFile(path);
+            connection = new SQLiteConnection();
+            connection.ConnectionString = StringResolver.DecodeString(1242483270) + path;
+            connection.Open();
+            // The password is applied to the new file, so later opens must supply the same one, as
+            // OpenConnection does.
+            connection.ChangePassword(StringResolver.DecodeString(1242484139));
+            // The connection is closed after setup; callers must still call OpenConnection before
+            // use.
+            connection.Close();
+            bool result = true;
+            return result;
+        }
+        catch (Exception ex)
+        {
+            // Failures are reported to the user and turned into a false result rather than thrown.
+            AlertHandler.hh(ex);
+        }
+        return false;
+    }
+
+    public bool OpenConnection(string path)
+    {
+        try
+        {
+            this.connection = new SQLiteConnection();
+            connection.ConnectionString = string.Format(StringResolver.DecodeString(1242484100), path, StringResolver.DecodeString(1242484139));
+            connection.Open();
+            bool result = true;
+            return result;
+        }
+        catch (Exception ex)
+        {
+            AlertHandler.hh(ex);
+        }
+        return false;
+    }
+
+    public void CloseConnection()
+    {
+        try
+        {
+            // Errors on close, including a null connection before any open, are deliberately
+            // ignored.
+            connection.Close();
+        }
+        catch
+        {
+        }
+    }
+
+    public SQLiteCommand CreateCommand(string sql)
+    {
+        return new SQLiteCommand(sql, connection);
+    }
+
+    public void BeginTransaction()
+    {
+        transaction = connection.BeginTransaction();
+    }
+
+    public void CommitTransaction()
+    {
+        transaction.Commit();
+        transaction.Dispose();
+    }
+
+    public bool ExecuteNonQuery2(string sql)
+    {
+        try
+        {
+            SQLiteCommand sQLiteCommand = new SQLiteCommand(sql, connection);
+            sQLiteCommand.ExecuteNonQuery();
+            sQLiteCommand.Dispose();
+            bool result = true;
+            return result;
+        }
+        catch (Exception ex)
+        {
+            AlertHandler.hh(ex);
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// On failure the returned table is empty, or partly filled, rather than null.
+    /// </summary>
+    public DataTable ExecuteQuery(string sql)
+    {
+        DataTable dataTable = new DataTable();
+        try
+        {
+            SQLiteDataAdapter sQLiteDataAdapter = new SQLiteDataAdapter(sql, connection);
+            sQLiteDataAdapter.Fill(dataTable);
+            sQLiteDataAdapter.Dispose();
+        }
+        catch (Exception ex)
+        {
+            AlertHandler.hh(ex);
+        }
+        return dataTable;
+    }
+}
