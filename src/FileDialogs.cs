@@ -84,4 +84,26 @@ public sealed class FileDialogs
 
 	[DllImport("comdlg32.dll", CharSet = CharSet.Auto, SetLastError = true)]
 	private static extern bool GetOpenFileName([In][Out] FileDialogs.OpenFileName openFileName);
+
+	public static string ShowOpenDialog(string title)
+	{
+		FileDialogs.OpenFileName openFileName = FileDialogs.CreateOpenFileName(title);
+		return FileDialogs.GetOpenFileName(openFileName) ? openFileName.File : null;
+	}
+
+	public static string ShowSaveDialog(string title)
+	{
+		FileDialogs.OpenFileName openFileName = FileDialogs.CreateOpenFileName(title);
+		return FileDialogs.GetSaveFileName(openFileName) ? openFileName.File : null;
+	}
+
+	private static FileDialogs.OpenFileName CreateOpenFileName(string title)
+	{
+		FileDialogs.OpenFileName openFileName = new FileDialogs.OpenFileName();
+		openFileName.StructSize = Marshal.SizeOf(openFileName);
+		openFileName.File = new string('\0', 260);
+		openFileName.MaxFile = openFileName.File.Length;
+		openFileName.Title = title;
+		return openFileName;
+	}
 }

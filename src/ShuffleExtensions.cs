@@ -14,6 +14,14 @@ using Microsoft.Win32;
 
 public static class ShuffleExtensions
 {
+	public static IEnumerable<T> Shuffle<T>(this IEnumerable<T> source, Random random)
+	{
+		ShuffleExtensions.ShuffledIterator<T> shuffledIterator = new ShuffleExtensions.ShuffledIterator<T>(-2);
+		shuffledIterator.sourceArgument = source;
+		shuffledIterator.randomArgument = random;
+		return shuffledIterator;
+	}
+
 	/// <summary>
 	/// Lazy Fisher-Yates shuffle that yields one random element per MoveNext, without shuffling the
 	/// whole array first.
