@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
@@ -10,9 +11,9 @@ public class SqliteDatabaseTests
 {
     // Runs the call while a timer closes each form that it shows; returns their messages, read from
     // the field where Mono's MessageBox keeps its text.
-    private static string[] Alerts(Action call)
+    private static List<string> Alerts(Action call)
     {
-        string[] shown = new string[0];
+        List<string> shown = new List<string>();
         Timer timer = new Timer();
         timer.Interval = 200;
         timer.Tick += delegate
@@ -20,7 +21,7 @@ public class SqliteDatabaseTests
             foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
             {
                 FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                shown = shown.Concat(new[] { (string)text.GetValue(form) }).ToArray();
+                shown.Add((string)text.GetValue(form));
                 form.Close();
             }
         };
