@@ -89,9 +89,10 @@ public sealed class SqliteDatabase
     {
         try
         {
-            SQLiteCommand sQLiteCommand = new SQLiteCommand(sql, connection);
-            sQLiteCommand.ExecuteNonQuery();
-            sQLiteCommand.Dispose();
+            using (SQLiteCommand sQLiteCommand = new SQLiteCommand(sql, connection))
+            {
+                sQLiteCommand.ExecuteNonQuery();
+            }
             bool result = true;
             return result;
         }
@@ -110,9 +111,10 @@ public sealed class SqliteDatabase
         DataTable dataTable = new DataTable();
         try
         {
-            SQLiteDataAdapter sQLiteDataAdapter = new SQLiteDataAdapter(sql, connection);
-            sQLiteDataAdapter.Fill(dataTable);
-            sQLiteDataAdapter.Dispose();
+            using (SQLiteDataAdapter sQLiteDataAdapter = new SQLiteDataAdapter(sql, connection))
+            {
+                sQLiteDataAdapter.Fill(dataTable);
+            }
         }
         catch (Exception ex)
         {

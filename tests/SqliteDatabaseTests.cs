@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Data.SQLite;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -62,5 +64,28 @@ public class SqliteDatabaseTests
         Assert.False(executed);
         Assert.NotEmpty(Assert.Single(Alerts(() => table = database.ExecuteQuery("SELECT 1"))));
         Assert.Equal(0, table.Rows.Count);
+    }
+
+    // The hidden connection string can't be had here, so the test hands the class a plain connection.
+    [Fact]
+    public void FailedStatementsReleaseTheFile()
+    {
+        string path = Path.GetTempFileName();
+        SqliteDatabase database = new SqliteDatabase();
+        SQLiteConnection connection = new SQLiteConnection("Data Source=" + path + ";Pooling=False");
+        connection.Open();
+        typeof(SqliteDatabase).GetField("connection", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(database, connection);
+        Assert.True(database.ExecuteNonQuery2("CREATE TABLE Items (Id INTEGER PRIMARY KEY); INSERT INTO Items VALUES (1)"));
+        bool executed = true;
+        DataTable table = null;
+        Assert.Single(Alerts(() => executed = database.ExecuteNonQuery2("INSERT INTO Items VALUES (1)")));
+        Assert.False(executed);
+        Assert.Single(Alerts(() => table = database.ExecuteQuery("SELECT Id FROM Items UNION ALL SELECT abs(-9223372036854775808)")));
+        Assert.Equal(1, table.Rows.Count);
+        database.CloseConnection();
+        Process files = Process.Start(new ProcessStartInfo("ls", "-l /proc/" + Process.GetCurrentProcess().Id + "/fd") { RedirectStandardOutput = true, UseShellExecute = false });
+        Assert.DoesNotContain(path, files.StandardOutput.ReadToEnd());
+        files.WaitForExit();
+        File.Delete(path);
     }
 }
