@@ -6,7 +6,7 @@ using System.Windows.Forms;
 /// </summary>
 internal static class AlertHandler
 {
-    public static void hh(Exception ex)
+    public static void Show(Exception ex)
     {
         MessageBox.Show(ex.Message);
     }

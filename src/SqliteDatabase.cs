@@ -34,7 +34,7 @@ public sealed class SqliteDatabase
         catch (Exception ex)
         {
             // Failures are reported to the user and turned into a false result rather than thrown.
-            AlertHandler.hh(ex);
+            AlertHandler.Show(ex);
         }
         return false;
     }
@@ -51,7 +51,7 @@ public sealed class SqliteDatabase
         }
         catch (Exception ex)
         {
-            AlertHandler.hh(ex);
+            AlertHandler.Show(ex);
         }
         return false;
     }
@@ -98,7 +98,7 @@ public sealed class SqliteDatabase
         }
         catch (Exception ex)
         {
-            AlertHandler.hh(ex);
+            AlertHandler.Show(ex);
         }
         return false;
     }
@@ -118,7 +118,7 @@ public sealed class SqliteDatabase
         }
         catch (Exception ex)
         {
-            AlertHandler.hh(ex);
+            AlertHandler.Show(ex);
         }
         return dataTable;
     }
