@@ -14,7 +14,7 @@ internal static class Program
         SqliteDatabase database = new SqliteDatabase();
         if (path != null && database.CreateDatabase(path) && database.OpenConnection(path))
         {
-            database.ExecuteNonQuery2("CREATE TABLE Arguments (Value TEXT)");
+            database.ExecuteNonQuery("CREATE TABLE Arguments (Value TEXT)");
             database.BeginTransaction();
             foreach (string argument in args)
             {

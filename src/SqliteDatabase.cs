@@ -85,7 +85,7 @@ public sealed class SqliteDatabase
         transaction.Dispose();
     }
 
-    public bool ExecuteNonQuery2(string sql)
+    public bool ExecuteNonQuery(string sql)
     {
         try
         {

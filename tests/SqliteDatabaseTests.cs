@@ -60,7 +60,7 @@ public class SqliteDatabaseTests
         SqliteDatabase database = new SqliteDatabase();
         bool executed = true;
         DataTable table = null;
-        Assert.NotEmpty(Assert.Single(Alerts(() => executed = database.ExecuteNonQuery2("CREATE TABLE Items (Name TEXT)"))));
+        Assert.NotEmpty(Assert.Single(Alerts(() => executed = database.ExecuteNonQuery("CREATE TABLE Items (Name TEXT)"))));
         Assert.False(executed);
         Assert.NotEmpty(Assert.Single(Alerts(() => table = database.ExecuteQuery("SELECT 1"))));
         Assert.Equal(0, table.Rows.Count);
@@ -75,10 +75,10 @@ public class SqliteDatabaseTests
         SQLiteConnection connection = new SQLiteConnection("Data Source=" + path + ";Pooling=False");
         connection.Open();
         typeof(SqliteDatabase).GetField("connection", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(database, connection);
-        Assert.True(database.ExecuteNonQuery2("CREATE TABLE Items (Id INTEGER PRIMARY KEY); INSERT INTO Items VALUES (1)"));
+        Assert.True(database.ExecuteNonQuery("CREATE TABLE Items (Id INTEGER PRIMARY KEY); INSERT INTO Items VALUES (1)"));
         bool executed = true;
         DataTable table = null;
-        Assert.Single(Alerts(() => executed = database.ExecuteNonQuery2("INSERT INTO Items VALUES (1)")));
+        Assert.Single(Alerts(() => executed = database.ExecuteNonQuery("INSERT INTO Items VALUES (1)")));
         Assert.False(executed);
         Assert.Single(Alerts(() => table = database.ExecuteQuery("SELECT Id FROM Items UNION ALL SELECT abs(-9223372036854775808)")));
         Assert.Equal(1, table.Rows.Count);
