@@ -89,9 +89,9 @@ public sealed class SqliteDatabase
     {
         try
         {
-            using (SQLiteCommand sQLiteCommand = new SQLiteCommand(sql, connection))
+            using (SQLiteCommand command = new SQLiteCommand(sql, connection))
             {
-                sQLiteCommand.ExecuteNonQuery();
+                command.ExecuteNonQuery();
             }
             bool result = true;
             return result;
@@ -111,9 +111,9 @@ public sealed class SqliteDatabase
         DataTable dataTable = new DataTable();
         try
         {
-            using (SQLiteDataAdapter sQLiteDataAdapter = new SQLiteDataAdapter(sql, connection))
+            using (SQLiteDataAdapter adapter = new SQLiteDataAdapter(sql, connection))
             {
-                sQLiteDataAdapter.Fill(dataTable);
+                adapter.Fill(dataTable);
             }
         }
         catch (Exception ex)
