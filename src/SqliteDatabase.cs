@@ -28,8 +28,7 @@ public sealed class SqliteDatabase
             // The connection is closed after setup; callers must still call OpenConnection before
             // use.
             connection.Close();
-            bool result = true;
-            return result;
+            return true;
         }
         catch (Exception ex)
         {
@@ -46,8 +45,7 @@ public sealed class SqliteDatabase
             this.connection = new SQLiteConnection();
             connection.ConnectionString = string.Format(StringResolver.DecodeString(1242484100), path, StringResolver.DecodeString(1242484139));
             connection.Open();
-            bool result = true;
-            return result;
+            return true;
         }
         catch (Exception ex)
         {
@@ -93,8 +91,7 @@ public sealed class SqliteDatabase
             {
                 command.ExecuteNonQuery();
             }
-            bool result = true;
-            return result;
+            return true;
         }
         catch (Exception ex)
         {
